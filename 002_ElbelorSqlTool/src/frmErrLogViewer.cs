@@ -22,7 +22,7 @@ namespace Elbelor.SqlTool
 		private System.Windows.Forms.ToolBarButton tlbDelete;
 		private System.Windows.Forms.SaveFileDialog saveFileDialog1;
 		private System.ComponentModel.IContainer components;
-		private DataSet1 ds = new DataSet1();
+		private Libs.Dataset1 ds = new Libs.Dataset1();
 
 
 		private string _strFile = string.Empty;

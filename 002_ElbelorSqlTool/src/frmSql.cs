@@ -75,7 +75,7 @@ namespace Elbelor.SqlTool
 		private NpgsqlCommand		cmdNpg;
 
 		/// <summary> 実行結果を格納する DataSet.Table[0] の格納先となる DataSet </summary>
-		private DataSet1	_ds = new DataSet1();
+		private Dataset1	_ds = new Dataset1();
 
 		#endregion
 
@@ -207,7 +207,7 @@ namespace Elbelor.SqlTool
 
 					// 接続に成功したらバージョン情報をステータス欄に表示
 					M.OleCon.Open();
-					txtStatus.Text = "Microsft Access " + M.OleCon.ServerVersion + " \r\n";
+					txtStatus.Text = "Microsoft Access " + M.OleCon.ServerVersion + " \r\n";
 					M.OleCon.Close();
 
 					// v0.9
