@@ -164,7 +164,7 @@ namespace Elbelor.Libs
 				for (int i = 0 ; i < ds.tblerror.Rows.Count ;i++)
 				{
 					ListViewItem item = new ListViewItem();
-					item.Text = ds.tblerror[i].hiduke.ToString("yy/MM/dd hh:mm:ss");
+					item.Text = ds.tblerror[i].hiduke.ToString("yy/MM/dd HH:mm:ss");
 					item.SubItems.Add(ds.tblerror[i].basyo);
 					item.SubItems.Add(ds.tblerror[i].extype);
 					item.SubItems.Add(ds.tblerror[i].msg);

@@ -173,9 +173,7 @@ namespace Elbelor.SqlTool
 				for(int i = 0; i < ds.tblerror.Rows.Count; i++)
 				{
 					ListViewItem item = new ListViewItem();
-					// The format uses "hh", a 12-hour clock with no AM/PM marker, so 09:00 and
-					// 21:00 display the same.
-					item.Text = ds.tblerror[i].hiduke.ToString("yy/MM/dd hh:mm:ss");
+					item.Text = ds.tblerror[i].hiduke.ToString("yy/MM/dd HH:mm:ss");
 					item.SubItems.Add(ds.tblerror[i].basyo);
 					item.SubItems.Add(ds.tblerror[i].extype);
 					item.SubItems.Add(ds.tblerror[i].msg);
