@@ -734,7 +734,8 @@ namespace Elbelor.SqlTool
 				}
 
 				// DataGridにDataSetの0番目のテーブル Table[0] の全ての項目と全ての行を格納！
-				dataGridView1.DataSource = _ds.Tables[0];
+				// (CREATE や INSERT など結果のない文ではテーブルができないので、グリッドを空にする)
+				dataGridView1.DataSource = (_ds.Tables.Count > 0) ? _ds.Tables[0] : null;
 			}
 			catch(Exception iex)
 			{
