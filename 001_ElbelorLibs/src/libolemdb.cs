@@ -13,7 +13,6 @@ namespace Elbelor.Libs
 
 		#region プロパティの定義
 
-		private string _strCon = null;
 		private string _strDbName = null;
 		private string _strUserName = null;
 		private string _strPasswd = null;
@@ -64,10 +63,10 @@ namespace Elbelor.Libs
 			try
 			{
 				OleCon = new System.Data.OleDb.OleDbConnection();
-				_strCon = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + _strDbName;
-				_strCon += ";User ID=" + _strUserName;
-				_strCon += ";Password=" +_strPasswd;
-				OleCon.ConnectionString = _strCon;
+				string strCon = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + _strDbName;
+				strCon += ";User ID=" + _strUserName;
+				strCon += ";Password=" +_strPasswd;
+				OleCon.ConnectionString = strCon;
 				OleCon.Open();
 				OleCon.Close();
 				return true;
