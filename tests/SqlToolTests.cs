@@ -16,6 +16,12 @@ public class SqlToolTests
 		using (frmLogin login = new frmLogin())
 		{
 			login.Show();
+			// Mono draws no caption in a label lower than its line
+			foreach (string lbl in new[] { "lblDatabase", "lblDbName", "lblUser", "lblPasswd", "lblHost", "lblPort" })
+			{
+				Label l = Helper.Get<Label>(login, lbl);
+				Assert.True(l.Height >= l.PreferredHeight, lbl);
+			}
 			Helper.Get<TextBox>(login, "txtDbName").Text = Helper.DbName;
 			Helper.Get<TextBox>(login, "txtUser").Text = Helper.User;
 			Helper.Get<TextBox>(login, "txtPasswd").Text = Helper.Passwd;

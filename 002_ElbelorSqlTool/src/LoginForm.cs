@@ -107,6 +107,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblDatabase
 			// 
+			this.lblDatabase.AutoSize = true;
 			this.lblDatabase.Location = new System.Drawing.Point(12, 15);
 			this.lblDatabase.Name = "lblDatabase";
 			this.lblDatabase.Size = new System.Drawing.Size(100, 12);
@@ -127,6 +128,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblDbName
 			// 
+			this.lblDbName.AutoSize = true;
 			this.lblDbName.Location = new System.Drawing.Point(12, 42);
 			this.lblDbName.Name = "lblDbName";
 			this.lblDbName.Size = new System.Drawing.Size(100, 12);
@@ -141,6 +143,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblUser
 			// 
+			this.lblUser.AutoSize = true;
 			this.lblUser.Location = new System.Drawing.Point(12, 67);
 			this.lblUser.Name = "lblUser";
 			this.lblUser.Size = new System.Drawing.Size(100, 12);
@@ -155,6 +158,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblPasswd
 			// 
+			this.lblPasswd.AutoSize = true;
 			this.lblPasswd.Location = new System.Drawing.Point(12, 92);
 			this.lblPasswd.Name = "lblPasswd";
 			this.lblPasswd.Size = new System.Drawing.Size(100, 12);
@@ -170,6 +174,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblHost
 			// 
+			this.lblHost.AutoSize = true;
 			this.lblHost.Location = new System.Drawing.Point(12, 117);
 			this.lblHost.Name = "lblHost";
 			this.lblHost.Size = new System.Drawing.Size(100, 12);
@@ -185,6 +190,7 @@ namespace Elbelor.SqlTool
 			// 
 			// lblPort
 			// 
+			this.lblPort.AutoSize = true;
 			this.lblPort.Location = new System.Drawing.Point(12, 142);
 			this.lblPort.Name = "lblPort";
 			this.lblPort.Size = new System.Drawing.Size(100, 12);
