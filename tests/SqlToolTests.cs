@@ -130,13 +130,18 @@ public class SqlToolTests
 	{
 		using (frmSql f = Helper.OpenSql())
 		{
-			Helper.Run(f, "select 1 as a, 'x' as b union all select 2, 'y'");
+			Helper.Run(f, "select 1 as a, 'x' as b union all select 2, 'y\"z'");
 			DataTable dt = Helper.Get<DataSet>(f, "_ds").Tables[0];
 			string file = Path.GetTempFileName();
 			Assert.True(new libnpgsql().ExportCsvForm(new DataView(dt), file, true, true));
-			Assert.Equal(new[] { "\"a\",\"b\"", "\"1\",\"x\"", "\"2\",\"y\"" }, File.ReadAllLines(file));
+			Assert.Equal(new[] { "\"a\",\"b\"", "\"1\",\"x\"", "\"2\",\"y\"\"z\"" }, File.ReadAllLines(file));
 			Assert.True(new liboraoledb().ExportCsvForm(dt, file, false, false));
-			Assert.Equal(new[] { "1,x", "2,y" }, File.ReadAllLines(file));
+			Assert.Equal(new[] { "1,x", "2,y\"z" }, File.ReadAllLines(file));
+			// 型付きデータセットのテーブルも出力される
+			Dataset1 ds = new Dataset1();
+			ds.tblerror.Rows.Add(DateTime.Now, "basyo1", "say \"hi\"", "System.Exception");
+			Assert.True(new liboraoledb().ExportCsvForm(ds.tblerror, file, false, true));
+			Assert.EndsWith("\",\"basyo1\",\"say \"\"hi\"\"\",\"System.Exception\"", File.ReadAllText(file).TrimEnd());
 			File.Delete(file);
 		}
 	}

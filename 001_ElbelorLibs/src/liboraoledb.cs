@@ -400,7 +400,7 @@ namespace Elbelor.Libs
 				catch (System.Exception exc)
 				{
 					this.WriteErrLog("ExecuteSQL エラーが発生したためトランザクションが失敗しました。"
-						,exc.Message, ex.GetType());
+						,exc.Message, exc.GetType());
 					return -1;
 				}
 			}
@@ -562,7 +562,14 @@ namespace Elbelor.Libs
 							strIns+="'"+OleRs[i].ToString().Replace("'","''")+"',";
 							break;
 							case "System.DateTime":
-							strIns+="'"+DateTime.Parse(OleRs[i].ToString()).ToShortDateString()+"',";
+							if (OleRs.IsDBNull(i))
+							{
+								strIns+="null,";
+							}
+							else
+							{
+								strIns+="'"+OleRs.GetDateTime(i).ToString("yyyy/MM/dd HH:mm:ss")+"',";
+							}
 							break;
 							default:
 							if (OleRs[i].ToString()==string.Empty)
@@ -628,7 +635,7 @@ namespace Elbelor.Libs
 
 				fpb.MinValue = 0;
 			
-				if (sender.GetType() == typeof(DataTable))
+				if (sender is DataTable)
 				{
 					DataTable dt = (DataTable)sender;
 				
@@ -665,7 +672,7 @@ namespace Elbelor.Libs
 							}
 								else
 							{
-								strTemp += "\""+dr[dc].ToString()+"\",";
+								strTemp += "\""+dr[dc].ToString().Replace("\"","\"\"")+"\",";
 							}
 						}
 						strTemp = strTemp.Substring(0,strTemp.Length-1);
@@ -718,7 +725,7 @@ namespace Elbelor.Libs
 							}
 							else
 							{
-								strTemp += "\""+dv[i].Row[dc].ToString()+"\",";
+								strTemp += "\""+dv[i].Row[dc].ToString().Replace("\"","\"\"")+"\",";
 							}
 						}
 						strTemp = strTemp.Substring(0,strTemp.Length-1);
