@@ -57,12 +57,14 @@ public class SqlToolTests
 	{
 		using (frmSql f = Helper.OpenSql())
 		{
-			string line = Helper.Run(f, "select g from generate_series(1, 3) g;");
+			string line = Helper.Run(f, "select g, 'a;b' as s from generate_series(1, 3) g;");
 			Assert.EndsWith(" 抽出結果 3 件", line);
-			Assert.Equal(3, Helper.Get<DataGridView>(f, "dataGridView1").Rows.Count);
-			// セミコロンは空白になり、20文字を超えるキャプションは切り詰められる
-			Assert.Equal("select g from generate_series(1, 3) g ", Helper.Get<TextBox>(f, "textBox1").Text);
-			Assert.Equal("select g from genera ・・・", f.Text);
+			DataGridView grid = Helper.Get<DataGridView>(f, "dataGridView1");
+			Assert.Equal(3, grid.Rows.Count);
+			Assert.Equal("a;b", grid.Rows[0].Cells[1].Value);
+			// 入力欄はそのまま残り、20文字を超えるキャプションは切り詰められる
+			Assert.Equal("select g, 'a;b' as s from generate_series(1, 3) g;", Helper.Get<TextBox>(f, "textBox1").Text);
+			Assert.Equal("select g, 'a;b' as s ・・・", f.Text);
 		}
 	}
 

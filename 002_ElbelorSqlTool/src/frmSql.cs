@@ -632,21 +632,21 @@ namespace Elbelor.SqlTool
 			// 開始時刻
 			DateTime dt1 = DateTime.Now;
 
-			// セミコロンは除去
-			textBox1.Text = textBox1.Text.Replace(";", " ");
+			// 末尾のセミコロンは除去 (入力欄はそのままにする)
+			string strSql = textBox1.Text.TrimEnd().TrimEnd(';');
 
-			// Semicolons were already replaced with spaces above, so the caption shows the text as
+			// The trailing semicolons were already removed above, so the caption shows the text as
 			// it will be sent. Example: a 35-character statement shows its first 20 characters
 			// followed by " ・・・", while one of 20 characters or fewer is shown whole.
-			if (textBox1.Text.Length > INT_COMMAND_SUBSTR)
+			if (strSql.Length > INT_COMMAND_SUBSTR)
 			{
 				// SQL入力欄の一部をキャプションに表示
-				this.Text = textBox1.Text.Substring(0, INT_COMMAND_SUBSTR) + " ・・・";
+				this.Text = strSql.Substring(0, INT_COMMAND_SUBSTR) + " ・・・";
 			}
 			else 
 			{
 				// SQL文字列をキャプションに表示
-				this.Text = textBox1.Text;
+				this.Text = strSql;
 			}
 
 			// Fillを初期化
@@ -661,7 +661,7 @@ namespace Elbelor.SqlTool
 				if (sqltool.dbType == sqltool.Database.Oracle)
 				{
 					// v0.9 
-					cmdOra.CommandText = textBox1.Text;
+					cmdOra.CommandText = strSql;
 
 					// Oracle SQL入力欄内容を実行して DataSetにFill
 					daOra.Fill(_ds, "tbl");
@@ -688,7 +688,7 @@ namespace Elbelor.SqlTool
 				else if (sqltool.dbType == sqltool.Database.PostgreSQL)
 				{
 					// v0.9
-					cmdNpg.CommandText = textBox1.Text;
+					cmdNpg.CommandText = strSql;
 
 					// PostgreSQL SQL入力欄内容を実行して DataSetにFill
 					daNpg.Fill(_ds, "tbl");
@@ -712,7 +712,7 @@ namespace Elbelor.SqlTool
 				else if (sqltool.dbType == sqltool.Database.Access)
 				{
 					// v0.9
-					cmdMs.CommandText = textBox1.Text;
+					cmdMs.CommandText = strSql;
 
 					// v0.9
 					daMs.Fill(_ds, "tbl");
