@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -62,6 +63,30 @@ static class Helper
 	public static string Status(frmSql f)
 	{
 		return Get<TextBox>(f, "txtStatus").Text;
+	}
+	// Answers the next modal windows (message boxes, file dialogs) in turn, as the user would:
+	// OK presses a dialog's accept button, other answers close it with that result.
+	public static void Answer(params DialogResult[] answers)
+	{
+		Queue<DialogResult> queue = new Queue<DialogResult>(answers);
+		HashSet<Form> done = new HashSet<Form>();
+		Timer timer = new Timer();
+		timer.Interval = 200;
+		timer.Tick += delegate
+		{
+			Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !done.Contains(x));
+			if (modal == null) return;
+			done.Add(modal);
+			DialogResult answer = queue.Dequeue();
+			if (queue.Count == 0) timer.Dispose();
+			// outside the tick, so that a window it opens is answered too
+			modal.BeginInvoke((MethodInvoker)delegate
+			{
+				if (answer == DialogResult.OK && modal.AcceptButton != null) modal.AcceptButton.PerformClick();
+				else modal.DialogResult = answer;
+			});
+		};
+		timer.Start();
 	}
 	// Types the SQL and presses the run button.
 	public static string Run(frmSql f, string sql)

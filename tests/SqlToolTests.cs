@@ -123,6 +123,18 @@ public class SqlToolTests
 			text.Text = "x";
 			Helper.Call(f, "DoRead", file);
 			Assert.Equal("select 1\r\n-- 日本語", text.Text);
+			// 新規作成で、使用中のファイルへの保存に失敗したら入力欄は消さない
+			// (保存する、保存先、上書きする、エラー)
+			text.Modified = true;
+			Helper.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = file;
+			using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+			{
+				Helper.Answer(DialogResult.Yes, DialogResult.OK, DialogResult.Yes, DialogResult.OK);
+				Helper.Call(f, "tbnNew_Click", null, EventArgs.Empty);
+			}
+			Assert.Equal("select 1\r\n-- 日本語", text.Text);
+			Dataset1.tblerrorDataTable log = Helper.Log();
+			Assert.Equal("frmSql DoSave", log[log.Rows.Count - 1].basyo);
 			File.Delete(file);
 		}
 	}

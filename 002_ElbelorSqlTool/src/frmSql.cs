@@ -239,8 +239,8 @@ namespace Elbelor.SqlTool
 
 		#region 新規作成ボタンクリック
 		/// <summary>
-		/// Clears the script, first offering to save unsaved edits. Cancel, or closing the save
-		/// dialog without choosing a file, leaves the text untouched.
+		/// Clears the script, first offering to save unsaved edits. Cancel, closing the save
+		/// dialog without choosing a file, or a failed save leaves the text untouched.
 		/// </summary>
 		private void tbnNew_Click(object sender, System.EventArgs e)
 		{
@@ -258,10 +258,11 @@ namespace Elbelor.SqlTool
 						// ファイル保存ダイアログ表示
 						if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
 						{
-							// 保存実行
-							DoSave(saveFileDialog1.FileName);
-							// 保存後は入力欄を消す
-							textBox1.Clear();
+							// 保存実行、保存後は入力欄を消す
+							if (DoSave(saveFileDialog1.FileName))
+							{
+								textBox1.Clear();
+							}
 						}
 						Cursor.Current = Cursors.Default;
 						break;
@@ -284,7 +285,7 @@ namespace Elbelor.SqlTool
 		#region 開くボタンクリック
 		/// <summary>
 		/// With unsaved edits, Yes saves and then opens, No opens without saving, and Cancel does
-		/// nothing. If the save dialog is dismissed, no file is opened.
+		/// nothing. If the save dialog is dismissed or the save fails, no file is opened.
 		/// </summary>
 		private void tbnOpen_Click(object sender, System.EventArgs e)
 		{
@@ -305,10 +306,10 @@ namespace Elbelor.SqlTool
 						if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
 						{
 							// 保存実行
-							DoSave(saveFileDialog1.FileName);
+							bool blnSaved = DoSave(saveFileDialog1.FileName);
 							// 保存後はファイル選択ダイアログ表示
 							openFileDialog1.Filter = STR_FILTER_ALLFILES;
-							if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
+							if (blnSaved && openFileDialog1.ShowDialog(this) == DialogResult.OK)
 							{
 								// 読込実行
 								DoRead(openFileDialog1.FileName);
@@ -604,7 +605,8 @@ namespace Elbelor.SqlTool
 		/// 指定の形式で保存を行う
 		/// </summary>
 		/// <param name="strFileName">格納先ファイル名</param>
-		private void DoSave(string strFileName)
+		/// <returns>保存できたか</returns>
+		private bool DoSave(string strFileName)
 		{
 			// The file is written with the system ANSI code page; characters outside it are not
 			// kept.
@@ -612,12 +614,14 @@ namespace Elbelor.SqlTool
 			{
 				// 指定の形式で保存
 				File.WriteAllText(strFileName, textBox1.Text, Encoding.Default);
+				return true;
 			}
 			catch(Exception iex)
 			{
 				// エラー処理
 				N.WriteErrLog(this.Name + " DoSave", iex.Message, iex.GetType());
 				MessageBox.Show(iex.Message, "SQLツール エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 		}
 		#endregion
