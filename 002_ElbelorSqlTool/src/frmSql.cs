@@ -46,18 +46,18 @@ namespace Elbelor.SqlTool
 		#region ローカル変数定義
 
 		/// <summary> Oracle用のコネクションライブラリ				</summary>
-		private liboraoledb	O;
+		private liboraoledb	libOra;
 		/// <summary>
 		/// Only the library matching sqltool.dbType is created in frmSql_Shown, so the other two
 		/// stay unassigned for the life of the form.
 		/// </summary>
-		private libolemdb	M;
+		private libolemdb	libMs;
 		
 		/// <summary> Oracle用 DataSetに格納するデータアダプタ 		</summary>
 		private OleDbDataAdapter	daOra;
 
 		/// <summary> PostgreSQL用のコネクションライブラリ			</summary>
-		private libnpgsql	N = new libnpgsql();
+		private libnpgsql	libNpg = new libnpgsql();
 
 		/// <summary> MS Access用 DataSetに格納するデータアダプタ 		</summary>
 		private OleDbDataAdapter	daMs;
@@ -121,32 +121,32 @@ namespace Elbelor.SqlTool
 				if (sqltool.dbType == sqltool.Database.Oracle)
 				{
 					// Oracleに接続
-					O = new liboraoledb();
+					libOra = new liboraoledb();
 					// v0.7 プロパティにLoginForm.csで入力された情報をセット
-					O.StrDbName = sqltool.strDbName;
-					O.StrUserName = sqltool.strDbUser;
-					O.StrPasswd = sqltool.strDbPasswd;
+					libOra.StrDbName = sqltool.strDbName;
+					libOra.StrUserName = sqltool.strDbUser;
+					libOra.StrPasswd = sqltool.strDbPasswd;
 
 					// v0.9 コネクション作成失敗したら
-					if (! O.Create_Connection())
+					if (! libOra.Create_Connection())
 					{
 						// v0.81 メッセージ調整
 						throw new Exception("データベースに接続できませんでした\r\nユーザ名やパスワードに誤りがないか確認してください");
 					}
 
 					// 接続に成功したらバージョン情報をステータス欄に表示
-					O.OleCon.Open();
+					libOra.OleCon.Open();
 					// The connection is opened only to read the server version and is closed
 					// straight away. Fill later opens and closes it itself when it finds it
 					// closed.
-					txtStatus.Text = O.OleCon.ServerVersion + "\r\n";
-					O.OleCon.Close();
+					txtStatus.Text = libOra.OleCon.ServerVersion + "\r\n";
+					libOra.OleCon.Close();
 
 					// v0.8
 					cmdOra = new OleDbCommand();
 					// The command is bound to the library's connection once, and every later run
 					// reuses it by changing only CommandText.
-					cmdOra.Connection = (OleDbConnection)O.OleCon;
+					cmdOra.Connection = (OleDbConnection)libOra.OleCon;
 
 					// OleDbDataAdapterを作成する
 					daOra = new OleDbDataAdapter();
@@ -158,29 +158,29 @@ namespace Elbelor.SqlTool
 				else if (sqltool.dbType == sqltool.Database.PostgreSQL)
 				{
 					// v0.7 プロパティにLoginForm.csで入力された情報をセット
-					N.StrDbName = sqltool.strDbName;
-					N.StrDbUser = sqltool.strDbUser;
-					N.StrDbPasswd = sqltool.strDbPasswd;
-					N.StrDbHost = sqltool.strHost;
-					N.StrDbPort = sqltool.strPort;
+					libNpg.StrDbName = sqltool.strDbName;
+					libNpg.StrDbUser = sqltool.strDbUser;
+					libNpg.StrDbPasswd = sqltool.strDbPasswd;
+					libNpg.StrDbHost = sqltool.strHost;
+					libNpg.StrDbPort = sqltool.strPort;
 
 					// v0.9 コネクション作成失敗したら
-					if (! N.Create_Connection())
+					if (! libNpg.Create_Connection())
 					{
 						// v0.81 メッセージ調整
 						throw new Exception("データベースに接続できませんでした\r\nユーザ名やパスワードに誤りがないか確認してください");
 					}
 
 					// 接続に成功したらバージョン情報をステータス欄に表示
-					N.NpCon.Open();
+					libNpg.NpCon.Open();
 					// Npgsql's ServerVersion carries no product name, so one is prefixed to keep
 					// the status line comparable with the other databases.
-					txtStatus.Text = "PostgreSQL " + N.NpCon.ServerVersion + " \r\n";
-					N.NpCon.Close();
+					txtStatus.Text = "PostgreSQL " + libNpg.NpCon.ServerVersion + " \r\n";
+					libNpg.NpCon.Close();
 
 					// v0.8
 					cmdNpg = new NpgsqlCommand();
-					cmdNpg.Connection = N.NpCon;
+					cmdNpg.Connection = libNpg.NpCon;
 
 					// NpgsqlDataAdapterを作成する
 					daNpg = new NpgsqlDataAdapter();
@@ -192,27 +192,27 @@ namespace Elbelor.SqlTool
 				else if (sqltool.dbType == sqltool.Database.Access)
 				{
 					// Microsoft Accessに接続
-					M = new libolemdb();
+					libMs = new libolemdb();
 					// v0.7 プロパティにLoginForm.csで入力された情報をセット
-					M.StrDbName = sqltool.strDbName;
-					M.StrUserName = sqltool.strDbUser;
-					M.StrPasswd = sqltool.strDbPasswd;
+					libMs.StrDbName = sqltool.strDbName;
+					libMs.StrUserName = sqltool.strDbUser;
+					libMs.StrPasswd = sqltool.strDbPasswd;
 
 					// v0.9 コネクション作成失敗したら
-					if (! M.Create_Connection())
+					if (! libMs.Create_Connection())
 					{
 						// v0.81 メッセージ調整
 						throw new Exception("データベースに接続できませんでした\r\nユーザ名やパスワードに誤りがないか確認してください");
 					}
 
 					// 接続に成功したらバージョン情報をステータス欄に表示
-					M.OleCon.Open();
-					txtStatus.Text = "Microsoft Access " + M.OleCon.ServerVersion + " \r\n";
-					M.OleCon.Close();
+					libMs.OleCon.Open();
+					txtStatus.Text = "Microsoft Access " + libMs.OleCon.ServerVersion + " \r\n";
+					libMs.OleCon.Close();
 
 					// v0.9
 					cmdMs = new OleDbCommand();
-					cmdMs.Connection = (OleDbConnection)M.OleCon;
+					cmdMs.Connection = (OleDbConnection)libMs.OleCon;
 
 					// v0.9 OleDbDataAdapterを作成する
 					daMs = new OleDbDataAdapter();
@@ -228,7 +228,7 @@ namespace Elbelor.SqlTool
 			{
 				// エラー処理
 				// v0.9 エラーログファイル出力
-				N.WriteErrLog(this.Name, iex.Message, iex.GetType());
+				libNpg.WriteErrLog(this.Name, iex.Message, iex.GetType());
 				// v0.8 メッセージ調整
 				MessageBox.Show(iex.Message, "SQLツール エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				// 情報をセットできなかったらフォームを閉じる
@@ -434,7 +434,7 @@ namespace Elbelor.SqlTool
 						DataView tmpDvw = new DataView(_ds.Tables[0]);
 
 						// CSV出力実行
-						N.ExportCsvForm(tmpDvw, saveFileDialog1.FileName, true, true);
+						libNpg.ExportCsvForm(tmpDvw, saveFileDialog1.FileName, true, true);
 
 						// 一時的に使用したDataViewを破棄
 						tmpDvw.Dispose();
@@ -593,7 +593,7 @@ namespace Elbelor.SqlTool
 			catch(Exception iex)
 			{
 				// エラー処理
-				N.WriteErrLog(this.Name + " DoRead", iex.Message, iex.GetType());
+				libNpg.WriteErrLog(this.Name + " DoRead", iex.Message, iex.GetType());
 				MessageBox.Show(iex.Message, "SQLツール エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
@@ -619,7 +619,7 @@ namespace Elbelor.SqlTool
 			catch(Exception iex)
 			{
 				// エラー処理
-				N.WriteErrLog(this.Name + " DoSave", iex.Message, iex.GetType());
+				libNpg.WriteErrLog(this.Name + " DoSave", iex.Message, iex.GetType());
 				MessageBox.Show(iex.Message, "SQLツール エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
@@ -744,7 +744,7 @@ namespace Elbelor.SqlTool
 			catch(Exception iex)
 			{
 				// エラー処理
-				N.WriteErrLog(this.Name + " DoEnter", iex.Message, iex.GetType());
+				libNpg.WriteErrLog(this.Name + " DoEnter", iex.Message, iex.GetType());
 				// Line breaks are stripped from the message so that each failure takes exactly one
 				// line at the top of the status log. New entries are prepended, which keeps the
 				// newest result first.
