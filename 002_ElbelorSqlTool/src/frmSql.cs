@@ -146,7 +146,7 @@ namespace Elbelor.SqlTool
 					cmdOra = new OleDbCommand();
 					// The command is bound to the library's connection once, and every later run
 					// reuses it by changing only CommandText.
-					cmdOra.Connection = (OleDbConnection)libOra.OleCon;
+					cmdOra.Connection = libOra.OleCon;
 
 					// OleDbDataAdapterを作成する
 					daOra = new OleDbDataAdapter();
@@ -212,7 +212,7 @@ namespace Elbelor.SqlTool
 
 					// v0.9
 					cmdMs = new OleDbCommand();
-					cmdMs.Connection = (OleDbConnection)libMs.OleCon;
+					cmdMs.Connection = libMs.OleCon;
 
 					// v0.9 OleDbDataAdapterを作成する
 					daMs = new OleDbDataAdapter();
