@@ -155,7 +155,7 @@ namespace Elbelor.Libs
 			try
 			{
 				// ファイルを取得して・・・
-				_strFile = System.Windows.Forms.Application.StartupPath+@"\errlog.xml";;
+				_strFile = System.Windows.Forms.Application.StartupPath+@"\errlog.xml";
 				ds.ReadXml(_strFile);
 
 				// ファイルを順次リストへ表示する。
@@ -179,13 +179,13 @@ namespace Elbelor.Libs
 			}
 			catch (System.Exception ex)
 			{
-				liboraoledb libOrdn = new liboraoledb();
+				liboraoledb libOra = new liboraoledb();
 
 				MessageBox.Show(ex.Message
 					,liboraoledb.STR_ERMSG_TITLE
 					,MessageBoxButtons.OK
 					,MessageBoxIcon.Error);
-				libOrdn.WriteErrLog(this.Name,ex.Message,ex.GetType());
+				libOra.WriteErrLog(this.Name,ex.Message,ex.GetType());
 			}
 		}
 
