@@ -190,19 +190,19 @@ namespace Elbelor.SqlTool
 			{
 				// Any failure here, including a missing log file, is shown and then written to the
 				// error log itself.
-				Libs.libnpgsql ng = new Elbelor.Libs.libnpgsql();
+				Libs.libnpgsql libNpg = new Elbelor.Libs.libnpgsql();
 				MessageBox.Show(ex.Message,
 					"SQLツール エラー",
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
 				// ログ出力
-				ng.WriteErrLog(this.Name, ex.Message, ex.GetType());
+				libNpg.WriteErrLog(this.Name, ex.Message, ex.GetType());
 			}
 		}
 
 		private void toolBar1_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
-			Libs.libnpgsql ng = new Libs.libnpgsql();
+			Libs.libnpgsql libNpg = new Libs.libnpgsql();
 			if(e.Button == tlbSave)
 			{
 				if(saveFileDialog1.ShowDialog(this) == DialogResult.OK)
@@ -211,7 +211,7 @@ namespace Elbelor.SqlTool
 					// file.
 					DataView dv = new DataView(ds.tblerror);
 					// エクスポート処理
-					if(ng.ExportCsvForm(dv, saveFileDialog1.FileName, false, true))
+					if(libNpg.ExportCsvForm(dv, saveFileDialog1.FileName, false, true))
 					{
 						MessageBox.Show(saveFileDialog1.FileName + " に保存しました。",
 							"確認",
